@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PlayGameServicesInitManager : MonoBehaviour {
+
+	void Awake () {
+		Prime31.PlayGameServices.authenticate();		
+	}
+}
