@@ -413,10 +413,10 @@ public class GameManager : UnitySingleton<GameManager>
 				SaveData.SetBool("Found_" + levelPrefixName + "_Level_" + levelID + "_Villager_" + i, GetVillagerStates(i), false);
 
 				// This is read and written again on every pass. Only villagers found in this play
-				// are added, so ones saved from earlier plays are not counted twice.
+				// and not saved by an earlier play are added, so none is counted twice.
 				int totalVillagerCount = SaveData.GetInt("TotalVillagerCount", 0);
 				SaveData.SetInt("TotalVillagerCount", totalVillagerCount + 
-				                (villagers[i].foundVillager ? 1 : 0), false);
+				                (villagers[i].foundVillager && !villagers[i].savedFoundVillager ? 1 : 0), false);
 			}
 		}
 

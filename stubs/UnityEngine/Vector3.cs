@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine.
+namespace UnityEngine;
+
+public struct Vector3
+{
+	public float x, y, z;
+
+	public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+
+	public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+}
