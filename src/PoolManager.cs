@@ -46,7 +46,7 @@ public class PoolManager : UnitySingleton<PoolManager> {
 				continue;
 			
 			if(poolObjects[i].count == 0 || poolObjects[i].prefab == null) {
-				return;
+				continue;
 			}
 			
 			poolObjects[i].items = new GameObject[poolObjects[i].count];

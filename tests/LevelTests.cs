@@ -201,19 +201,19 @@ public class LevelTests
 			Scenes.Build(name);
 			PoolManager pool = Object.FindObjectOfType<MasterManagerInstantiater>().poolManager.GetComponent<PoolManager>();
 			pool.poolObjects[0].prefab.AddComponent<FxReceiver>();
-			pool.poolObjects = pool.poolObjects.Append(new PoolManager.PoolObject { name = "Other", initWorld = PoolManager.PoolObject.InitWorld.World2, count = 2, prefab = Engine.Prefab("Other") }).ToArray();
+			pool.poolObjects = new[] { new PoolManager.PoolObject { name = "Empty" } }.Concat(pool.poolObjects).Append(new PoolManager.PoolObject { name = "Other", initWorld = PoolManager.PoolObject.InitWorld.World2, count = 2, prefab = Engine.Prefab("Other") }).ToArray();
 		};
 		Play.Load("World1_1");
 		PoolManager.PoolObject[] pools = PoolManager.Instance.poolObjects;
-		Assert.Equal(new[] { "Fx_000", "Fx_001", "Fx_002" }, pools[0].items.Select(i => i.name));
-		Assert.Null(pools[1].items);
+		Assert.Equal(new[] { "Fx_000", "Fx_001", "Fx_002" }, pools[1].items.Select(i => i.name));
+		Assert.Null(pools[2].items);
 
 		GameObject first = PoolManager.Instance.Instantiate("Fx", new Vector3(1, 2, 0), Quaternion.identity);
 		GameObject second = PoolManager.Instance.Instantiate("Fx", new Vector3(3, 4, 0), Quaternion.identity);
-		Assert.Equal(pools[0].items.Take(2), new[] { first, second });
+		Assert.Equal(pools[1].items.Take(2), new[] { first, second });
 		Assert.Equal(new Vector3(1, 2, 0), first.transform.position);
 		Assert.True(first.GetComponentInChildren<ParticleSystem>().isPlaying);
-		Assert.False(pools[0].items[2].GetComponentInChildren<ParticleSystem>().isPlaying);
+		Assert.False(pools[1].items[2].GetComponentInChildren<ParticleSystem>().isPlaying);
 		Assert.Equal(1, first.GetComponent<FxReceiver>().messages);
 	}
 
