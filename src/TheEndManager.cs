@@ -19,11 +19,11 @@ public class TheEndManager : UnitySingleton<TheEndManager> {
 		
 		_guiRoot = GameObject.FindGameObjectWithTag("GuiRoot").transform;
 		
-		GameObject _fadeToBlack = Instantiate(fadeToBlackObject, ScreenPlacement.center, Quaternion.identity) as GameObject;
-		this._fadeToBlack = _fadeToBlack.GetComponent<SpriteRenderer>();
+		GameObject _fadeToBlackObject = Instantiate(fadeToBlackObject, ScreenPlacement.center, Quaternion.identity) as GameObject;
+		_fadeToBlack = _fadeToBlackObject.GetComponent<SpriteRenderer>();
 		
-		_fadeToBlack.transform.parent = _guiRoot;
-		_fadeToBlack.transform.position += new Vector3(0,20,0);
+		_fadeToBlackObject.transform.parent = _guiRoot;
+		_fadeToBlackObject.transform.position += new Vector3(0,20,0);
 	}
 	
 	#endregion
