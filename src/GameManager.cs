@@ -440,8 +440,7 @@ public class GameManager : UnitySingleton<GameManager>
 
 	string[] SplittedLevelName(string levelName)
 	{
-		char[] splitChar = { '_' };
-		return levelName.Split(splitChar);
+		return levelName.Split('_');
 	}
 
 }
